@@ -85,6 +85,7 @@ void Start () {
 		if (GUI.Button(but[1],bTexture[1])) { fSure(0,true);}
 		if (GUI.Button(but[2],bTexture[2])) { fSure(1,true); }
 
+		if (GUI.Button(but[3],bTexture[3])) { fLibray(1); }
 		if (GUI.Button(but[6],bTexture[6])) { fLibray(2); }
 
 		if (GUI.Button(but[4],bTexture[4])) { if (Map) {Map = false;} bSound = !bSound; }
