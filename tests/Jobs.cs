@@ -357,7 +357,7 @@ public class Jobs : System.IDisposable
 		TurretHead TH = null;
 		Engine.Scenes["Radar"] = () =>
 		{
-			foreach ((string n, float x) in new[] { ("5", 1f), ("3", 2f), ("1", -1f), ("0", 9f) })
+			foreach ((string n, float x) in new[] { ("1", -1f), ("3", 2f), ("5", 1f), ("0", 9f) })
 			{
 				GameObject e = new GameObject(n) { layer = 9, tag = n == "1" ? "Fly" : "Untagged" };
 				e.AddComponent<BoxCollider>();
