@@ -73,13 +73,13 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { errors++; Console.Error.WriteLine(t.Name + "." + m + ": " + string.Join(" ", e.InnerException.ToString().Split('\n').Take(2))); }
 		}
 
+		static Camera fCam() => objs.Where(g => g.fActive).SelectMany(g => g.comps.OfType<Camera>()).FirstOrDefault(k => k.enabled);
 		static bool fLive(MonoBehaviour b) => b.enabled && b.gameObject.fActive && b.gameObject.scene;
 
 		static void fFrame()
 		{
 			if (quit) return;
-			Camera c = objs.Where(g => g.fActive).SelectMany(g => g.comps.OfType<Camera>()).FirstOrDefault(k => k.enabled);
-			if (press) pressed = c != null && Physics.Raycast(c.ScreenPointToRay(mouse), out RaycastHit h, 1000) ? h.collider : null;
+			if (press) pressed = fCam() != null && Physics.Raycast(fCam().ScreenPointToRay(mouse), out RaycastHit h, 1000) ? h.collider : null;
 			MonoBehaviour[] all = objs.Where(g => g.fActive).SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour b in all) if (fLive(b) && !b.started) { b.started = true; fCall(b, "Start"); }
 			if (Time.timeScale > 0)
@@ -147,7 +147,7 @@ namespace UnityEngine
 		public static string fScreen()
 		{
 			var s = new List<string>(gui);
-			Camera c = objs.Where(g => g.fActive).SelectMany(g => g.comps.OfType<Camera>()).FirstOrDefault(k => k.enabled);
+			Camera c = fCam();
 			foreach (GameObject g in objs)
 				if (c != null && g.fActive && g.comps.OfType<Renderer>().Any(r => r.enabled))
 				{
