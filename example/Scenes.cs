@@ -201,14 +201,14 @@ public static class Scenes
 	}
 
 	// Cost, SellCost, Damage, FireSPM, Penetra, Slow, Distance, then the same for each upgrade; the head turns on its child
-	static TurretStats fTurret(string n, float[] s, string d)
+	static TurretStats fTurret(string n, float[] s, string d, out TurretHead TH)
 	{
 		GameObject g = fShow(n);
 		TurretStats TS = g.AddComponent<TurretStats>();
 		(TS.Cost, TS.SellCost, TS.Damage, TS.FireSPM, TS.Penetra, TS.Slow, TS.Distance) = ((int)s[0], (int)s[1], s[2], s[3], s[4], s[5], s[6]);
 		(TS.upCost, TS.upSellCost, TS.upDamage, TS.upFireSPM, TS.upPenetra, TS.upSlow, TS.upDistance) = ((int)s[7], (int)s[8], s[9], s[10], s[11], s[12], s[13]);
 		TS.Description = d;
-		TurretHead TH = fShow("Head", g, 0, 0.7f).AddComponent<TurretHead>();
+		TH = fShow("Head", g, 0, 0.7f).AddComponent<TurretHead>();
 		TH.Speed = 720;
 		TH.Rad = TH.transform;
 		TH.Unfly = n == "Gun";
@@ -217,8 +217,7 @@ public static class Scenes
 
 	static GameObject fGun()
 	{
-		TurretStats TS = fTurret("Gun", new[] { 50, 25, 10, 240, 0.2f, 0, 6, 40, 20, 5, 60, 0.1f, 0, 1 }, "Пулемёт: бьёт и летающих");
-		TurretHead TH = TS.GetComponentsInChildren<TurretHead>()[0];
+		TurretStats TS = fTurret("Gun", new[] { 50, 25, 10, 240, 0.2f, 0, 6, 40, 20, 5, 60, 0.1f, 0, 1 }, "Пулемёт: бьёт и летающих", out TurretHead TH);
 		Tgun W = TH.gameObject.AddComponent<Tgun>();
 		(W.TH, W.TS, W.p, W.clip, W.enabled) = (TH, TS, fPS(TH.gameObject, 2), TH.gameObject.AddComponent<AudioSource>(), false);
 		return Engine.fPrefab(TS.gameObject);
@@ -226,8 +225,7 @@ public static class Scenes
 
 	static GameObject fLaser()
 	{
-		TurretStats TS = fTurret("Laser", new[] { 80, 40, 25, 120, 0.5f, 0, 7, 60, 30, 10, 30, 0.1f, 0, 1 }, "Лазер: пробивает броню");
-		TurretHead TH = TS.GetComponentsInChildren<TurretHead>()[0];
+		TurretStats TS = fTurret("Laser", new[] { 80, 40, 25, 120, 0.5f, 0, 7, 60, 30, 10, 30, 0.1f, 0, 1 }, "Лазер: пробивает броню", out TurretHead TH);
 		Tlaser W = TH.gameObject.AddComponent<Tlaser>();
 		(W.TH, W.TS, W.LaserPoint, W.Line, W.clip, W.enabled) = (TH, TS, TH.transform, fLine(TH.gameObject), TH.gameObject.AddComponent<AudioSource>(), false);
 		return Engine.fPrefab(TS.gameObject);
@@ -240,8 +238,7 @@ public static class Scenes
 		(R.Speed, R.Explosion, R.dis1, R.dis) = (0.3f, 2, r.AddComponent<BoxCollider>(), new[] { fShow("Body", r), fShow("Flame", r) });
 		(R.dis1.isTrigger, R.dis1.size) = (true, new Vector3(0.4f, 0.4f, 0.4f));
 		(R.p, R.clip, R.boom) = (fPS(r, 3), r.AddComponent<AudioSource>(), r.AddComponent<AudioSource>());
-		TurretStats TS = fTurret("Rocket", new float[] { 100, 50, 60, 60, 1, 0, 8, 80, 40, 20, 15, 0, 0, 1 }, "Ракеты: взрыв по площади");
-		TurretHead TH = TS.GetComponentsInChildren<TurretHead>()[0];
+		TurretStats TS = fTurret("Rocket", new float[] { 100, 50, 60, 60, 1, 0, 8, 80, 40, 20, 15, 0, 0, 1 }, "Ракеты: взрыв по площади", out TurretHead TH);
 		Trocket W = TH.gameObject.AddComponent<Trocket>();
 		(W.TH, W.TS, W.Rocket, W.Pos, W.enabled) = (TH, TS, Engine.fPrefab(r), Enumerable.Repeat(TH.transform, 6).ToArray(), false);
 		return Engine.fPrefab(TS.gameObject);
@@ -249,8 +246,7 @@ public static class Scenes
 
 	static GameObject fTesla()
 	{
-		TurretStats TS = fTurret("Tesla", new[] { 90, 45, 8, 60, 0.3f, 0.5f, 5, 70, 35, 4, 15, 0.1f, 0.1f, 0.5f }, "Тесла: замедляет врагов");
-		TurretHead TH = TS.GetComponentsInChildren<TurretHead>()[0];
+		TurretStats TS = fTurret("Tesla", new[] { 90, 45, 8, 60, 0.3f, 0.5f, 5, 70, 35, 4, 15, 0.1f, 0.1f, 0.5f }, "Тесла: замедляет врагов", out TurretHead TH);
 		Ttesla W = TH.gameObject.AddComponent<Ttesla>();
 		(W.TH, W.TS, W.LaserPoint, W.Line, W.p, W.clip, W.enabled) = (TH, TS, TH.transform, fLine(TH.gameObject), TH.gameObject.AddComponent<ParticleSystem>(), TH.gameObject.AddComponent<AudioSource>(), false);
 		return Engine.fPrefab(TS.gameObject);

@@ -79,7 +79,8 @@ namespace UnityEngine
 		static void fFrame()
 		{
 			if (quit) return;
-			if (press) pressed = fCam() != null && Physics.Raycast(fCam().ScreenPointToRay(mouse), out RaycastHit h, 1000) ? h.collider : null;
+			Camera c = press ? fCam() : null;
+			if (press) pressed = c != null && Physics.Raycast(c.ScreenPointToRay(mouse), out RaycastHit h, 1000) ? h.collider : null;
 			MonoBehaviour[] all = objs.Where(g => g.fActive).SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour b in all) if (fLive(b) && !b.started) { b.started = true; fCall(b, "Start"); }
 			if (Time.timeScale > 0)
