@@ -26,11 +26,11 @@ GUIContent[] gCont = new GUIContent[3];
 	Head[2] = new Rect(wh,0,wh,w);
 	Head[3] = new Rect(wh + wh,0,wh,w);
 	
-	fFPS();
-	InvokeRepeating("fFPS",0,0.25f);
+	fRefresh();
+	InvokeRepeating("fRefresh",0,0.25f);
 	}
 	
-	public void fFPS () {
+	public void fRefresh () {
 		gCont[0] = new GUIContent(string.Empty + S.TheBase,tStatus[0]);
 	gCont[1] = new GUIContent(string.Empty + S.Money,tStatus[1]);
 	gCont[2] = new GUIContent(string.Empty + S.EnemyCount,tStatus[2]);

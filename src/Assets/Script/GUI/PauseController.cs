@@ -119,7 +119,7 @@ void fSure (int i,bool s) {
 	OnPause = s;
 	CZ.enabled = s;
 	S.WGUI.Use = s;
-	S.MGUI.fFPS();
+	S.MGUI.fRefresh();
 	if (!s) { PlayerPrefs.SetFloat("Volume",AudioListener.volume);}	
 	AudioListener.pause = s;
 }

@@ -31,6 +31,6 @@ public class EnemyHealth : MonoBehaviour {
 		name = "-100";
 		gameObject.SetActive(false);
 		S.EnemyCount --;
-		S.MGUI.fFPS();
+		S.MGUI.fRefresh();
 	}
 }

@@ -18,7 +18,7 @@ public class GameGUI : MonoBehaviour
 
 	GUISkin Hui;
 	Rect[] but = new Rect[5];
-	Rect[] mops = new Rect[4];
+	Rect[] rCost = new Rect[4];
 	
 	Vector2 Pos;
 	Vector3 CamPos;
@@ -81,7 +81,7 @@ public class GameGUI : MonoBehaviour
 		{
 			if(S.WarMachine[i])
 			{
-				GUI.Box(mops[i], T.TS[i].Cost + "$", S.boxStyle);
+				GUI.Box(rCost[i], T.TS[i].Cost + "$", S.boxStyle);
 
 				if(Tex[i] == OK)
 				{
@@ -111,7 +111,7 @@ public class GameGUI : MonoBehaviour
 		but[3] = new Rect(Pos.x + Q * 0.5f, h - Pos.y + Q * 0.5f, Q, Q);
 		but[4] = new Rect(Pos.x - Q * 0.5f, h - Pos.y - Q * 0.5f, Q, Q);
 
-		for(j = 0; j < 4; j++) mops[j] = new Rect(but[j].x, but[j].y + Q * 0.85f, Q, Q * 0.7f);
+		for(j = 0; j < 4; j++) rCost[j] = new Rect(but[j].x, but[j].y + Q * 0.85f, Q, Q * 0.7f);
 		fCamPos();
 	}
 

@@ -33,11 +33,11 @@ public class Robot : MonoBehaviour {
 		layerMask = 1 << 9;
 		dmg [0] = Damage;
 		dmg [1] = Penetra;
-		Invoke ("ff", 0.1f);
+		Invoke ("fBasePos", 0.1f);
 		enabled = false;
 	}
 
-	void ff() {
+	void fBasePos() {
 		BasePos = transform.position = GameObject.Find ("RobotPoint").transform.position;
 		Rot = transform.rotation = GameObject.Find ("RobotPoint").transform.rotation;
 	}

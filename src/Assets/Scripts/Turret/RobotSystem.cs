@@ -20,7 +20,7 @@ public class RobotSystem : MonoBehaviour {
 	float numName;
 	float minD;
 	
-	Collider[] Shit;
+	Collider[] Near;
 	RaycastHit hit;
 	float FireSPF;
 	float FireTimer;
@@ -87,10 +87,10 @@ public class RobotSystem : MonoBehaviour {
 	
 	void fRadar(){
 		
-		Shit = Physics.OverlapSphere(Rad.position, Distance,layerMask);
-		if (Shit.Length >0) {
+		Near = Physics.OverlapSphere(Rad.position, Distance,layerMask);
+		if (Near.Length >0) {
 			minD = 10000;
-			foreach (Collider enemy in Shit){
+			foreach (Collider enemy in Near){
 				if (enemy.tag != "Shield"){
 					numName = System.Convert.ToSingle(enemy.name);	
 					if (enemy.tag == "Fly") {

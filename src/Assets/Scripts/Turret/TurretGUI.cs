@@ -16,7 +16,7 @@ public class TurretGUI : MonoBehaviour
 
 	GUISkin Hui;
 	Rect[] but = new Rect[3];
-	Rect box, mops;
+	Rect box, rCost;
 	
 	Vector2 Pos;
 	Vector3 CamPos;
@@ -87,7 +87,7 @@ public class TurretGUI : MonoBehaviour
 
 		if(canUpdate)
 		{
-			GUI.Box(mops, (TS.Cost + TS.upCost) + "$", S.boxStyle);
+			GUI.Box(rCost, (TS.Cost + TS.upCost) + "$", S.boxStyle);
 
 			if(Tex[0] == OK)
 			{
@@ -113,7 +113,7 @@ public class TurretGUI : MonoBehaviour
 		but[1] = new Rect(Pos.x - Q / 2, h - Pos.y + Q * 0.5f, Q, Q);
 		but[2] = new Rect(Pos.x - Q * 0.5f, h - Pos.y - Q * 0.5f, Q, Q);
 
-		mops = new Rect(but[0].x, but[0].y + Q * 0.85f, Q, Q * 0.7f);
+		rCost = new Rect(but[0].x, but[0].y + Q * 0.85f, Q, Q * 0.7f);
 		fCamPos();
 	}
 

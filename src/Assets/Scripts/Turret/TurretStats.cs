@@ -50,7 +50,7 @@ public class TurretStats : MonoBehaviour
 		Distance += upDistance;
 		S.Money -= Cost;
 		tmText.text += S.ss;
-		S.MGUI.fFPS();
+		S.MGUI.fRefresh();
 	}
 
 	void fSell()
@@ -65,13 +65,13 @@ public class TurretStats : MonoBehaviour
 		Distance -= upDistance * Level;
 		Level = 0;
 		tmText.text = string.Empty;
-		S.MGUI.fFPS();
+		S.MGUI.fRefresh();
 	}
 
 	void fBuy()
 	{
 		S.Money -= Cost;
 		tmText.text = S.ss;
-		S.MGUI.fFPS();
+		S.MGUI.fRefresh();
 	}
 }

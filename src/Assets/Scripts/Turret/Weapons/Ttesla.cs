@@ -14,7 +14,7 @@ public class Ttesla : MonoBehaviour {
 	public TurretStats TS;
 	public TurretHead TH;
 	
-	Collider[] Shit;
+	Collider[] Near;
 	RaycastHit hit;
 	float Distance;
 	float FireSPF;
@@ -36,11 +36,11 @@ public class Ttesla : MonoBehaviour {
 				
 		if(Physics.Raycast (new Ray(transform.position, transform.forward), out hit, 8, layerMask)){
 			FireTimer --;
-			Shit = Physics.OverlapSphere(hit.point, 3.5f,layerMask);
-			if (Shit.Length >0) {
+			Near = Physics.OverlapSphere(hit.point, 3.5f,layerMask);
+			if (Near.Length >0) {
 				hit.collider.SendMessage("fDamage", dmg);
 				
-				foreach (Collider enemy in Shit)
+				foreach (Collider enemy in Near)
 					if (enemy.tag != "Shield")
 						enemy.SendMessage ("fSlowed" , slow);
 			
