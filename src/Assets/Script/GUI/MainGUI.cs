@@ -14,14 +14,12 @@ GUIContent[] gCont = new GUIContent[3];
 		S = GameObject.Find("Storage").GetComponent<Storage>();
 	Hui = S.Hui;
 	int h = Screen.height;
-	int w = 0;
-
-	w = (int)(h * 0.125f);
+	int w = (int)(h * 0.125f);
 	Hui.box.fontSize = (int)(h * 0.045f);
 	Hui.label.fontSize = (int)(h * 0.045f);
 	Hui.button.fontSize = (int)(h * 0.09f);
 
-	int wh = (int)((float)w * 2.2f);
+	int wh = (int)(w * 2.2f);
 	Head[1] = new Rect(0,0,wh,w);
 	Head[2] = new Rect(wh,0,wh,w);
 	Head[3] = new Rect(wh + wh,0,wh,w);

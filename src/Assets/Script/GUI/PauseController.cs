@@ -34,9 +34,7 @@ void Start () {
 	Hui = S.Hui;
 	int h = Screen.height;
 	int w = Screen.width;
-	int wh = 0;
-
-	wh = (int)(h * 0.125f);
+	int wh = (int)(h * 0.125f);
 
 	int wSt = (int)(h * 0.06f);
 	sureStyle.fontSize = wSt;

@@ -41,9 +41,7 @@ public class GameGUI : MonoBehaviour
 		w = Screen.width;
 		h = Screen.height;
 		
-		int sH = 0;
-
-		sH = (int)(h * 0.125f);
+		int sH = (int)(h * 0.125f);
 
 		Q = (int)(h * 0.13f);
 		LabelStyle.fontSize = (int)(h * 0.03f);

@@ -45,9 +45,7 @@ public class TurretGUI : MonoBehaviour
 		w = Screen.width;
 		h = Screen.height;
 		
-		int sH = 0;
-
-		sH = (int)(h * 0.125f);
+		int sH = (int)(h * 0.125f);
 
 		Q = (int)(h * 0.13f);
 

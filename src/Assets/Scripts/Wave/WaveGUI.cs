@@ -15,8 +15,7 @@ public class WaveGUI : MonoBehaviour {
 		int h = Screen.height;
 		int w = Screen.width;
 		
-		int i = 0;
-		i = (int)(h * 0.15f);
+		int i = (int)(h * 0.15f);
 		
 		rWave = new Rect(w-i*2, h-i, i*2, i);
 	}

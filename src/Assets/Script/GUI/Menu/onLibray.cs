@@ -81,9 +81,7 @@ void fPosition () {
 	LibrayOn = true;
 	Level = i;
 
-	int k = CountCont;
-
-	for (int j = 0; j < k; j++)
+	for (int j = 0; j < CountCont; j++)
 	{
 	GCont[j] = CS.Content[j,i];
 	}
