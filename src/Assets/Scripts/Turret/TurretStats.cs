@@ -10,9 +10,9 @@ public class TurretStats : MonoBehaviour
 	public float Damage;
 	// урон
 	public float FireSPM;
-	// блоков выстрелов в минуту
+	// выстрелов в минуту
 	public float Penetra;
-	// использование емкости булка 0-1
+	// пробивание брони 0-1
 	public float Slow;
 	public float Distance;
 	// радиус
