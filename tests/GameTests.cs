@@ -1,5 +1,5 @@
-// One short test for each job of ../shared/design.md, played through the example's scenes with the stand-in's input as a
-// player plays (buttons, platforms, keys), then the rules that the jobs rest on. The engine's state is static, so the
+// One short test for each thing the game does, played through the example's scenes with the stand-in's input as a
+// player plays (buttons, platforms, keys), then the rules that they rest on. The engine's state is static, so the
 // tests run one after another.
 using System.IO;
 using System.Linq;
@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Jobs : System.IDisposable
+public class GameTests : System.IDisposable
 {
 	static string prefs = Path.Combine(Path.GetTempPath(), "td-tests-prefs.txt");
 	Storage S;
